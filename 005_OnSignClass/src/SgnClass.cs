@@ -1,0 +1,152 @@
+using System;
+using System.Text;
+using System.Runtime.InteropServices;
+
+
+namespace OnSignClass
+{
+    [ComVisibleAttribute(true)]
+    public class SgnClass
+    {
+        public string ParseSkTalk2(string xmlFile, string OutDir, string xsltFile, string dataXPath, string xslXPath, int howToTransform, int convertToAnsi)
+        {
+            OnSignClass.SkTalk2Msg.SkTalk2 sk = new OnSignClass.SkTalk2Msg.SkTalk2();
+            return sk.ParseOrSrXml(xmlFile, OutDir, xsltFile, dataXPath, xslXPath, howToTransform, convertToAnsi);
+        }
+
+        public string OsetriANSI(string xmlFileName)
+        {
+
+            string ret = string.Empty;
+            try
+            {
+                OnSignClass.SkTalk2Msg.SkTalk2 sk = new OnSignClass.SkTalk2Msg.SkTalk2();
+                // The file is first converted from UTF-8 to the system ANSI code page; the read
+                // and rewrite below then use WriteAllText without an encoding, which writes UTF-8.
+                sk.ConvertFileEncoding(xmlFileName, Encoding.UTF8, Encoding.Default);
+                byte[] data = System.IO.File.ReadAllBytes(xmlFileName);
+                string strTxt = Encoding.UTF8.GetString(data);
+                System.IO.File.WriteAllText(xmlFileName, strTxt);
+
+                ret = xmlFileName;
+            }
+            catch { }
+            return ret;
+        }
+
+        public string TransformXml(string xmlFile, string xsltFile, string htmlFile)
+        {
+            return TranfClass.Transformuj(xmlFile, xsltFile, htmlFile);
+        }
+        public string Base64StringToFile(string ansi, string fileName)
+        {
+            return ConvertClass.AnsiBase64ToBinaryFile(ansi, fileName);
+        }
+
+
+        public string GetFileEncoding(string fileName)
+        {
+            return ConvertClass.GetFileEncoding(fileName);
+        }
+
+        public string ConvertAnsiToUtf8(string ansiFile, string utfFile)
+        {
+            return ConvertClass.ConvertFromAnsiToUtf8(ansiFile, utfFile);
+        }
+
+        /// <summary>
+        /// Reads and writes with code page 1250 so the replacement text is matched against
+        /// correctly decoded characters; the file is overwritten in place.
+        /// </summary>
+        public void ReplaceCharsInString1250(string csvFile, string toRepl, string repl)
+        {
+            string input = System.IO.File.ReadAllText(csvFile, Encoding.GetEncoding(1250));
+            input = input.Replace(toRepl, repl);
+            System.IO.File.WriteAllText(csvFile, input, Encoding.GetEncoding(1250));
+        }
+
+        public void ConvertUTFFileToAnsi1250(string utfFile, string ansiFile)
+        {
+            string input = System.IO.File.ReadAllText(utfFile, Encoding.UTF8);
+            // Characters absent from code page 1250 are replaced by the encoder's fallback
+            // character, so this conversion can lose data.
+            System.IO.File.WriteAllText(ansiFile, input, Encoding.GetEncoding(1250));
+        }
+
+        
+        public string FromBase64(string base64)
+        {
+            return TranfClass.FromBase64(base64); 
+        }
+
+        public string GetObject(string str1, string str2, string pass)
+        {
+            return XmlReaderClass.SaveSignObjectToFile(str1, str2, pass);
+        }
+
+        public string GetCertObject(string str1, string str2, string pass)
+        {
+            return XmlReaderClass.GetCertData(str1, str2, pass);
+        }
+        public int ViewCert(string str2, int hnd, string pass)
+        {
+            return XmlReaderClass.ViewCertificate(str2, hnd, pass);
+        }
+        
+
+
+        public string Encrypt(string str1, string str2)
+        {
+            return XmlReaderClass.EncryptStringI(str1, str2);
+        }
+
+        public string ExtractInfoFromDelivery(string str1)
+        {
+            return DeliClass.GetInfoFromDelivery(str1);
+        }
+
+        public string GetUtf8(string str1, string str2, string str3)
+        {
+            
+            return TranfClass.TransformFormFromSkTalk(str1, str2, str3);
+        }
+
+        
+
+        public string GetUtf8F(string str1, string str2, string str3)
+        {
+            // Both files are read with the default detection of WriteAllText's counterpart, which
+            // assumes UTF-8 unless a byte order mark says otherwise.
+            string xmlData = System.IO.File.ReadAllText(str1);
+            string xslData = System.IO.File.ReadAllText(str2);
+
+
+            return TranfClass.TransformMsg(xmlData, xslData, str3);
+        }
+        
+
+
+        public string GetZepFromDelivery(string deliName, string zepFile)
+        {
+            return DeliClass.SaveXZepObjectFromSkTalk(deliName, zepFile);
+        }
+
+        public string GetFormularFromZep(string zepFile, string xmlFile)
+        {
+            // An empty string from the extractor means no form was found, and nothing is written
+            // in that case.
+            string retMsg = DeliClass.GetXmlFormFromXZepDelivery(System.IO.File.ReadAllText(zepFile));
+
+            if (retMsg != string.Empty)
+            {
+                System.IO.File.WriteAllText(xmlFile, retMsg);
+                if (System.IO.File.Exists(xmlFile)) return xmlFile; else return string.Empty;
+            }
+            else
+            {
+                return string.Empty;
+            }
+        }
+
+    }
+}
