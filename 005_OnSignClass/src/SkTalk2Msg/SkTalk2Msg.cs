@@ -73,7 +73,7 @@ namespace OnSignClass.SkTalk2Msg
             }
         }
 
-        private string GetExtensionForMime(string mime)
+        internal string GetExtensionForMime(string mime)
         {
             if (mime == "text/xml")
             {
