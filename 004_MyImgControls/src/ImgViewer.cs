@@ -613,7 +613,15 @@ namespace MyImgControls
     public MainImgControl ImgControl
     {
       get { return imgControl; }
-      set { imgControl = value; }
+      set
+      {
+        imgControl = value;
+        if (value != null)
+        {
+          value.imageViewer1.Images.ImageSavingProgress += Images_ImageSavingProgress;
+          value.imageViewer1.Images.ImageCollectionSavingProgress += Images_ImageCollectionSavingProgress;
+        }
+      }
     }
 
     #region Начало сохранения
@@ -874,11 +882,13 @@ namespace MyImgControls
         return 1003;
       // The focused index is captured before encoding and reported as CurrPage in EndSaving.
       int currIndex = imgControl.imageViewer1.FocusedIndex;
+      MMS_StartSavingEventHandler(this);
       MultipageEncoderBase enc = new PdfEncoder();
       PdfEncoder pdfenc = (PdfEncoder)enc;
 
       pdfenc.ImageSaving += OnPdfEncoderImageSavingEvent;
       pdfenc.ImageSavingFinished += OnPdfEncoderImageSavingFinishedEvent;
+      pdfenc.ImageSaving += multipageEncoder_ImageSaving;
       pdfenc.ImageSaved += OnPdfEncoderImageSavedEvent;
 
       pdfenc.Settings.DocumentProducer = "ADMIS® DMS";
@@ -980,10 +990,12 @@ namespace MyImgControls
       if (System.IO.Path.GetExtension(filename).ToLower() != ".tif" && System.IO.Path.GetExtension(filename).ToLower() != ".tiff")
         return 1003;
       int currIndex = imgControl.imageViewer1.FocusedIndex;
+      MMS_StartSavingEventHandler(this);
       MultipageEncoderBase enc = new TiffEncoder();
       TiffEncoder tifenc = (TiffEncoder)enc;
       tifenc.ImageSaving += OnTifffEncoderImageSavingEvent;
       tifenc.ImageSavingFinished += OnTiffEncoderImageSavingFinishedEvent;
+      tifenc.ImageSaving += multipageEncoder_ImageSaving;
       tifenc.ImageSaved += OnTiffEncoderImageSavedEvent;
       // With SaveAndSwitchSource the viewer's images are switched to the stream they were saved
       // into, which here is the MemoryStream. That stream is not closed in this method. The PDF
@@ -1081,6 +1093,7 @@ namespace MyImgControls
       if (System.IO.Path.GetExtension(filename).ToLower() != ".jpg" && System.IO.Path.GetExtension(filename).ToLower() != ".jpeg")
         return 1003;
       int currIndex = imgControl.imageViewer1.FocusedIndex;
+      MMS_StartSavingEventHandler(this);
       EncoderBase enc = new JpegEncoder();
       JpegEncoder jpgenc = (JpegEncoder)enc;
       enc.SaveAndSwitchSource = true;
@@ -1144,6 +1157,7 @@ namespace MyImgControls
       if (System.IO.Path.GetExtension(filename).ToLower() != ".png")
         return 1003;
       int currIndex = imgControl.imageViewer1.FocusedIndex;
+      MMS_StartSavingEventHandler(this);
       EncoderBase enc = new PngEncoder();
       PngEncoder pngenc = (PngEncoder)enc;
       // PNG compression is lossless; the level only trades encoding time against file size.
