@@ -1,11 +1,11 @@
 // Stand-in for DevComponents DotNetBar (not served by NuGet): a plain WinForms panel with the
-// style members the designer code sets.
+// style members the designer code sets, and the style enums and objects shared by the others.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public enum eDotNetBarStyle { Office2007, StyleManagerControlled }
+    public enum eDotNetBarStyle { Office2007, OfficeXP, StyleManagerControlled }
 
     public enum eColorSchemePart { None, PanelBackground, PanelBackground2, PanelBorder, PanelText }
 
@@ -25,6 +25,7 @@ namespace DevComponents.DotNetBar
         public ColorEx ForeColor { get; } = new ColorEx();
         public eBorderType Border { get; set; }
         public int GradientAngle { get; set; }
+        public eCornerType CornerType { get; set; }
     }
 
     public class PanelEx : Panel
