@@ -117,6 +117,23 @@ namespace Tests
         }
 
         [Fact]
+        public void Save_WritesBackToTheSourceOrToANamedFile()
+        {
+            string copy = Path.Combine(dir, "copy.tif");
+            File.Copy(threePages, copy);
+            viewer.OpenImageFile(copy);
+            viewer.DeletePage();
+            viewer.Save();
+            Assert.False(viewer.ImageIsNotSaved);
+            viewer.CloseImage();
+            viewer.OpenImageFile(copy);
+            Assert.Equal(2, viewer.mainImgControl1.GetImgCount());
+            string png = Path.Combine(dir, "page.png");
+            viewer.SaveMMS(png);
+            using (var b = new Bitmap(png)) Assert.Equal(new Size(100, 60), b.Size);
+        }
+
+        [Fact]
         public void CopyThenPaste_InsertsTheFocusedPageAfterIt()
         {
             viewer.OpenImageFile(threePages);
