@@ -24,7 +24,12 @@ namespace Vintasoft.Imaging.UI
             DoubleBuffered = true;
             AutoScroll = true;
             BackColor = Color.Gray;
-            Images.Changed += (s, e) => { FocusedIndex = Math.Min(Math.Max(focusedIndex, 0), Images.Count - 1); FocusedIndexChanged?.Invoke(this, EventArgs.Empty); UpdateZoom(); };
+            Images.Changed += (s, e) =>
+            {
+                focusedIndex = Math.Min(Math.Max(focusedIndex, 0), Images.Count - 1);
+                FocusedIndexChanged?.Invoke(this, EventArgs.Empty);
+                UpdateZoom();
+            };
         }
 
         public event EventHandler FocusedIndexChanged;
