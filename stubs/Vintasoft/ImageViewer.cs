@@ -267,6 +267,7 @@ namespace Vintasoft.Imaging.UI.VisualTools
     public class OverlayImageTool : VisualTool
     {
         private VintasoftImage image;
+        private bool maintainAspectRatio;
 
         public VintasoftImage Image
         {
@@ -274,7 +275,11 @@ namespace Vintasoft.Imaging.UI.VisualTools
             set { image = value; Invalidate(); }
         }
 
-        public bool MaintainAspectRatio { get; set; }
+        public bool MaintainAspectRatio
+        {
+            get { return maintainAspectRatio; }
+            set { maintainAspectRatio = value; Invalidate(); }
+        }
 
         protected internal override void Paint(Graphics g)
         {
