@@ -4,7 +4,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
 using BitMiracle.LibTiff.Classic;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
@@ -21,12 +20,6 @@ namespace Vintasoft.Imaging.Codecs.Encoders
         public bool SaveAndSwitchSource { get; set; }
 
         public abstract void SaveImage(VintasoftImage image, Stream stream);
-
-        protected static void SaveBitmap(VintasoftImage image, Stream stream, string mimeType, EncoderParameters parameters)
-        {
-            ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == mimeType);
-            image.Bitmap.Save(stream, codec, parameters);
-        }
     }
 
     public abstract class MultipageEncoderBase : EncoderBase
@@ -187,7 +180,7 @@ namespace Vintasoft.Imaging.Codecs.Encoders
     {
         public override void SaveImage(VintasoftImage image, Stream stream)
         {
-            SaveBitmap(image, stream, "image/jpeg", null);
+            image.Bitmap.Save(stream, ImageFormat.Jpeg);
         }
     }
 
@@ -203,7 +196,7 @@ namespace Vintasoft.Imaging.Codecs.Encoders
 
         public override void SaveImage(VintasoftImage image, Stream stream)
         {
-            SaveBitmap(image, stream, "image/png", null);
+            image.Bitmap.Save(stream, ImageFormat.Png);
         }
     }
 }

@@ -126,10 +126,10 @@ namespace Vintasoft.Imaging.UI
             base.OnPaint(e);
             if (Image == null) return;
             e.Graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
-            e.Graphics.DrawImage(Image.Bitmap, GetImageBounds());
+            RectangleF r = GetImageBounds();
+            e.Graphics.DrawImage(Image.Bitmap, r);
             if (visualTool != null)
             {
-                RectangleF r = GetImageBounds();
                 GraphicsState state = e.Graphics.Save();
                 e.Graphics.TranslateTransform(r.X, r.Y);
                 e.Graphics.ScaleTransform(zoom / 100f, zoom / 100f);
