@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using OnSignClass;
 using Xunit;
@@ -24,6 +25,16 @@ namespace Tests
 
         private static readonly Encoding Cp1250 = Encoding.GetEncoding(1250);
 
+        // Runs the action with code page 1250 as the "ANSI" Encoding.Default, as on a Slovak Windows.
+        private static void WithAnsi1250(Action action)
+        {
+            FieldInfo field = typeof(Encoding).GetField("defaultEncoding", BindingFlags.Static | BindingFlags.NonPublic);
+            object old = field.GetValue(null);
+            field.SetValue(null, Cp1250);
+            try { action(); }
+            finally { field.SetValue(null, old); }
+        }
+
         [Fact]
         public void ParseSkTalk2_Multipart_WritesFormsAttachmentsAndTheMessage()
         {
@@ -33,6 +44,10 @@ namespace Tests
             Assert.Equal("Ahoj svet", File.ReadAllText(P("out/multipart/attachments/Poznamka.txt")));
             Assert.Equal(File.ReadAllBytes(P("container.xzep")), File.ReadAllBytes(P("out/multipart/attachments/Podpis.xzep")));
             Assert.True(File.Exists(P("out/multipart/msg-multi.xml")));
+
+            File.WriteAllText(P("slash.xml"), File.ReadAllText(P("multipart.xml")).Replace(">msg-multi<", ">sk/2024/77<"));
+            Assert.Equal(P("out/slash"), sgn.ParseSkTalk2(P("slash.xml"), P("out"), "", "", "", 0, 0));
+            Assert.True(File.Exists(P("out/slash/77.xml")));
         }
 
         [Fact]
@@ -40,6 +55,25 @@ namespace Tests
         {
             sgn.ParseSkTalk2(P("texttransform.xml"), P("out"), "", "", "", 0, 0);
             Assert.Contains("Meno: Jan Novák", File.ReadAllText(P("out/texttransform/msg-text.html")));
+
+            WithAnsi1250(() => sgn.ParseSkTalk2(P("texttransform.xml"), P("ansi"), "", "", "", 0, 1));
+            Assert.Contains("Jan Novák", File.ReadAllText(P("texttransform.xml")));
+            Assert.Contains("Meno: Jan Novák", File.ReadAllText(P("ansi/texttransform/msg-text.html")));
+        }
+
+        [Fact]
+        public void Stylesheet_IncludesResolveForTheCallersFileOnly()
+        {
+            File.WriteAllText(P("main.xslt"), File.ReadAllText(P("form.xslt")).Replace("<xsl:template match=\"/\">", "<xsl:include href=\"inc.xslt\"/><xsl:template match=\"/x\">"));
+            File.WriteAllText(P("inc.xslt"), File.ReadAllText(P("form.xslt")));
+            Assert.Equal(P("t.html"), sgn.TransformXml(P("form.xml"), P("main.xslt"), P("t.html")));
+            Assert.Contains("Meno: Jan Novák", File.ReadAllText(P("t.html")));
+
+            string message = File.ReadAllText(P("texttransform.xml"));
+            int from = message.IndexOf("<xsl:template"), to = message.IndexOf("</xsl:stylesheet>");
+            File.WriteAllText(P("include.xml"), message.Substring(0, from) + "<xsl:include href=\"" + new Uri(P("inc.xslt")) + "\"/>" + message.Substring(to));
+            sgn.ParseSkTalk2(P("include.xml"), P("out"), "", "", "", 0, 0);
+            Assert.False(File.Exists(P("out/include/msg-text.html")));
         }
 
         [Fact]
@@ -94,6 +128,10 @@ namespace Tests
             Assert.Equal(P("a.txt"), sgn.OsetriANSI(P("a.txt")));
             Assert.Equal("Ahoj svet", File.ReadAllText(P("a.txt")));
             Assert.Equal("", sgn.OsetriANSI(P("missing.txt")));
+
+            File.WriteAllText(P("a.txt"), "Jan Novák čšž");
+            WithAnsi1250(() => Assert.Equal(P("a.txt"), sgn.OsetriANSI(P("a.txt"))));
+            Assert.Equal("Jan Novák čšž", File.ReadAllText(P("a.txt")));
         }
 
         [Fact]
@@ -101,6 +139,8 @@ namespace Tests
         {
             File.WriteAllText(P("u.txt"), "Jan Novák čšž košík žltý kôň", new UTF8Encoding(false));
             Assert.Equal("UTF-8", sgn.GetFileEncoding(P("u.txt")));
+            File.WriteAllText(P("empty.txt"), "");
+            Assert.Equal("", sgn.GetFileEncoding(P("empty.txt")));
         }
 
         [Fact]

@@ -25,8 +25,8 @@ namespace OnSignClass
                 cdet.Feed(fs);
                 cdet.DataEnd();
                 // The detected charset name is upper-cased so callers can compare it without
-                // regard to case.
-                return (cdet.Charset.ToUpper());
+                // regard to case; an empty string means no charset was detected.
+                return ((cdet.Charset ?? string.Empty).ToUpper());
             }
         }
                 

@@ -21,11 +21,12 @@ namespace OnSignClass
             try
             {
                 OnSignClass.SkTalk2Msg.SkTalk2 sk = new OnSignClass.SkTalk2Msg.SkTalk2();
-                // The file is first converted from UTF-8 to the system ANSI code page; the read
-                // and rewrite below then use WriteAllText without an encoding, which writes UTF-8.
+                // The file is first converted from UTF-8 to the system ANSI code page, read back
+                // with that code page and rewritten as UTF-8 by WriteAllText without an encoding,
+                // so only characters the code page lacks are lost.
                 sk.ConvertFileEncoding(xmlFileName, Encoding.UTF8, Encoding.Default);
                 byte[] data = System.IO.File.ReadAllBytes(xmlFileName);
-                string strTxt = Encoding.UTF8.GetString(data);
+                string strTxt = Encoding.Default.GetString(data);
                 System.IO.File.WriteAllText(xmlFileName, strTxt);
 
                 ret = xmlFileName;

@@ -249,8 +249,9 @@ namespace OnSignClass.SkTalk2Msg
         /// <param name="xml">source XML</param>
         /// <param name="xslt">Transformation</param>
         /// <param name="output">Output file</param>
+        /// <param name="xsltFromMessage">The stylesheet was taken from the message, so its include and import are not resolved</param>
         /// <returns>Returns the output file or empty string</returns>
-        public string Transformuj(string xml, string xslt, string output, int convertToAnsi = 0)
+        public string Transformuj(string xml, string xslt, string output, int convertToAnsi = 0, bool xsltFromMessage = false)
         {
             bool bOK = true;
 
@@ -269,7 +270,7 @@ namespace OnSignClass.SkTalk2Msg
                     try
                     {
                         // Load the XSLT file after setting the DtdProcessing property
-                        transform.Load(reader, XsltSettings.Default, new XmlUrlResolver());
+                        transform.Load(reader, XsltSettings.Default, xsltFromMessage ? null : new XmlUrlResolver());
                     }
                     catch (Exception ex)
                     {
@@ -322,7 +323,7 @@ namespace OnSignClass.SkTalk2Msg
             {
                 string mime = item.Integrity_MimeType;
                 string ext = GetExtensionForMime(mime);
-                string vsSubor = item.Integrity_Description;
+                string vsSubor = item.Integrity_Description ?? string.Empty;
 
                 if (convertToAnsi == 1)
                 {
@@ -398,7 +399,7 @@ namespace OnSignClass.SkTalk2Msg
                             if (xmlElement != null) { RESULT.Class = xmlElement.InnerText; }
 
                             XmlElement xmlElement2 = nMessageInfo["MessageID"];
-                            if (xmlElement2 != null) { RESULT.MessageID = xmlElement2.InnerText; }
+                            if (xmlElement2 != null) { RESULT.MessageID = Path.GetFileName(xmlElement2.InnerText); }
 
                             XmlElement xmlElement3 = nMessageInfo["CorrelationID"];
                             if (xmlElement3 != null) { RESULT.CorrelationID = xmlElement3.InnerText; }
@@ -489,7 +490,7 @@ namespace OnSignClass.SkTalk2Msg
             {
                 ConvertFileEncoding(xmlFile, Encoding.UTF8, Encoding.Default);
                 var isoBytes = File.ReadAllBytes(xmlFile);
-                var utfText = Encoding.UTF8.GetString(isoBytes);
+                var utfText = Encoding.Default.GetString(isoBytes);
                 File.WriteAllText(xmlFile, utfText);
             }
 
@@ -548,7 +549,7 @@ namespace OnSignClass.SkTalk2Msg
             
 
             string FullPath = GetInfos(xmlFile, outDir, xsltFile, dataXPath, xslXPath, howToTransform,0);
-            File.Copy(XmlFile, Path.Combine(FullPath, RESULT.MessageID+".xml"), true);
+            if (FullPath != string.Empty) { File.Copy(XmlFile, Path.Combine(FullPath, RESULT.MessageID+".xml"), true); }
 
             return FullPath;
         }
@@ -563,6 +564,7 @@ namespace OnSignClass.SkTalk2Msg
                 sRet = true;
                 XmlNode nPartitions = nMultiPartDoc.SelectSingleNode(BuildXPathFromString("Parts"));
                 XmlNode nIntegrityEnvelope = nMultiPartDoc.SelectSingleNode(BuildXPathFromString("IntegrityEnvelope"));
+                if (nPartitions == null) { return sRet; }
                 foreach (XmlNode nPart in nPartitions.ChildNodes)
                 {
                     if (nPart != null)
@@ -590,7 +592,7 @@ namespace OnSignClass.SkTalk2Msg
                         else { p.Data = string.Empty; }
 
 
-                        if (p.PartId != string.Empty)
+                        if (p.PartId != string.Empty && nIntegrityEnvelope != null)
                         {
                             foreach (XmlNode nIntegrity in nIntegrityEnvelope.ChildNodes)
                             {
@@ -777,7 +779,7 @@ namespace OnSignClass.SkTalk2Msg
                 if (File.Exists(fileNameXML) && File.Exists(fileNameXSLT))
                 {
                     string fileNameHTML = Path.Combine(outDir, RESULT.MessageID + ".html");
-                    fileNameHTML = Transformuj(fileNameXML, fileNameXSLT, fileNameHTML, asUtf8);
+                    fileNameHTML = Transformuj(fileNameXML, fileNameXSLT, fileNameHTML, asUtf8, true);
                     return File.Exists(fileNameHTML);
                 }
                 return false;
@@ -844,7 +846,7 @@ namespace OnSignClass.SkTalk2Msg
             if (File.Exists(fileNameXML) && File.Exists(fileNameXSLT))
             {
                 string fileNameHTML = Path.Combine(outDir, RESULT.MessageID + ".html");
-                fileNameHTML = Transformuj(fileNameXML, fileNameXSLT, fileNameHTML, asUtf8);
+                fileNameHTML = Transformuj(fileNameXML, fileNameXSLT, fileNameHTML, asUtf8, true);
                 return true;
             }
             return false;
@@ -924,7 +926,7 @@ namespace OnSignClass.SkTalk2Msg
                         tsXSLT = xsltFile;
                     }
                     var txtFile = Path.Combine(outDir, RESULT.MessageID + ".html");
-                    txtFile = Transformuj(tt, tsXSLT, txtFile, ansiHtml);
+                    txtFile = Transformuj(tt, tsXSLT, txtFile, ansiHtml, howToTransform == 0);
                 }
             }
 
