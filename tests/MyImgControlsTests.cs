@@ -189,10 +189,12 @@ namespace Tests
         public void Save_InEachFormat_ReadsBackWithItsPages()
         {
             viewer.OpenImageFile(threePages);
-            int started = 0, ended = 0, collectionProgress = 0;
+            int started = 0, ended = 0, collectionProgress = 0, imageProgress = 0, imageObjects = 0;
             save.OnStartSavingEventHandler += (s, e) => started++;
             save.OnEndSavingEventHandler += (s, e) => ended++;
             save.OnCollectionSavingProgressHandler += (s, e) => collectionProgress = e.Progress;
+            save.OnImageSavingProgressHandler += (s, e) => imageProgress = e.Progress;
+            save.OnImageObjSaveEventHandler += (s, e) => imageObjects++;
             string pdf = Path.Combine(dir, "a.pdf"), tif = Path.Combine(dir, "a.tif"), jpg = Path.Combine(dir, "a.jpg"), png = Path.Combine(dir, "a.png");
             Assert.Equal(0, save.SaveAsPdfFile(pdf));
             Assert.Equal(3, PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
@@ -207,6 +209,8 @@ namespace Tests
             Assert.Equal(4, started);
             Assert.Equal(4, ended);
             Assert.Equal(100, collectionProgress);
+            Assert.Equal(100, imageProgress);
+            Assert.Equal(6, imageObjects);
             Assert.Equal(1003, save.SaveAsPdfFile(Path.Combine(dir, "a.txt")));
             viewer.CloseImage();
             Assert.Equal(1001, save.SaveAsPngFile(png));

@@ -917,14 +917,14 @@ namespace MyImgControls
         // encoding succeeds. An encoding failure leaves any existing file untouched.
         enc.SaveImages(imgControl.imageViewer1.Images, mStream);
 
-        // EndSaving is raised after encoding but before the file is written. Subscribers already
-        // hold the file name while its content is still old or absent. If the write below throws,
-        // they have been notified and the method still returns 1004.
-        MMS_EndSavingEventHandler(this, currIndex, filename);
+        using (fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create))
+        {
+          mStream.WriteTo(fstream);
+        }
 
-        fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
-        mStream.WriteTo(fstream);
-        fstream.Close();
+        // EndSaving is raised once the file is written. If the write throws, the file is closed,
+        // subscribers are not notified and the method returns 1004.
+        MMS_EndSavingEventHandler(this, currIndex, filename);
 
         // The wait form is closed here on success. The finally block closes it again only if it is
         // still pending, so every exit path, including 1004, leaves no wait form open.
@@ -1015,11 +1015,12 @@ namespace MyImgControls
 
         enc.SaveImages(imgControl.imageViewer1.Images, mStream);
 
-        MMS_EndSavingEventHandler(this, currIndex, filename);
+        using (fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create))
+        {
+          mStream.WriteTo(fstream);
+        }
 
-        fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
-        mStream.WriteTo(fstream);
-        fstream.Close();
+        MMS_EndSavingEventHandler(this, currIndex, filename);
 
         DevExpress.XtraSplashScreen.SplashScreenManager.CloseDefaultWaitForm();
 
@@ -1097,10 +1098,9 @@ namespace MyImgControls
       EncoderBase enc = new JpegEncoder();
       JpegEncoder jpgenc = (JpegEncoder)enc;
       enc.SaveAndSwitchSource = true;
-      // The JPEG and PNG paths open the target before the try. FileMode.Create truncates an
-      // existing file at once, so a failed encode leaves it empty. A bad or locked path throws to
-      // the caller here instead of returning 1004.
-      System.IO.FileStream fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
+      // As for PDF and TIFF, the JPEG and PNG paths open the target only after encoding succeeds,
+      // so a failed encode leaves an existing file untouched, and a bad or locked path returns 1004.
+      System.IO.FileStream fstream = null;
       try
       {
         if (DevExpress.XtraSplashScreen.SplashScreenManager.FormInPendingState)
@@ -1116,10 +1116,11 @@ namespace MyImgControls
         // written to JPEG or PNG.
         enc.SaveImage(imgControl.imageViewer1.Image, mStream);
 
-        MMS_EndSavingEventHandler(this, currIndex, filename);
-
+        fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
         mStream.WriteTo(fstream);
         fstream.Close();
+
+        MMS_EndSavingEventHandler(this, currIndex, filename);
 
         DevExpress.XtraSplashScreen.SplashScreenManager.CloseDefaultWaitForm();
 
@@ -1135,9 +1136,9 @@ namespace MyImgControls
       }
       finally
       {
-        // Closing a FileStream that is already closed does nothing. This call is what closes the
-        // file when encoding throws.
-        fstream.Close();
+        // fstream is null when encoding throws. Otherwise this call closes the file when the write
+        // throws; closing a FileStream that is already closed does nothing.
+        if (fstream != null) fstream.Close();
         if (DevExpress.XtraSplashScreen.SplashScreenManager.FormInPendingState)
         {
           DevExpress.XtraSplashScreen.SplashScreenManager.CloseDefaultWaitForm();
@@ -1163,7 +1164,7 @@ namespace MyImgControls
       // PNG compression is lossless; the level only trades encoding time against file size.
       pngenc.Settings.CompressionLevel = 6;
       enc.SaveAndSwitchSource = true;
-      System.IO.FileStream fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
+      System.IO.FileStream fstream = null;
       try
       {
         if (DevExpress.XtraSplashScreen.SplashScreenManager.FormInPendingState)
@@ -1177,10 +1178,11 @@ namespace MyImgControls
 
         enc.SaveImage(imgControl.imageViewer1.Image, mStream);
 
-        MMS_EndSavingEventHandler(this, currIndex, filename);
-
+        fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
         mStream.WriteTo(fstream);
         fstream.Close();
+
+        MMS_EndSavingEventHandler(this, currIndex, filename);
 
         DevExpress.XtraSplashScreen.SplashScreenManager.CloseDefaultWaitForm();
 
@@ -1196,7 +1198,7 @@ namespace MyImgControls
       }
       finally
       {
-        fstream.Close();
+        if (fstream != null) fstream.Close();
         if (DevExpress.XtraSplashScreen.SplashScreenManager.FormInPendingState)
         {
           DevExpress.XtraSplashScreen.SplashScreenManager.CloseDefaultWaitForm();
