@@ -23,7 +23,7 @@ namespace ElreNo
             }
             catch (Exception ex)
             {
-                return "<Error>" + ex.Message + "</Error>";
+                return "<Error>" + System.Security.SecurityElement.Escape(ex.Message) + "</Error>";
             }
         }
     }
