@@ -499,7 +499,7 @@ namespace BraneRa
 
 		private void UpdatePageNavigation(int pageIndex, int pageCount)
 		{
-			pageNavigationBar.bnl(pageIndex, pageCount);
+			pageNavigationBar.SetPage(pageIndex, pageCount);
 		}
 
 		private void ShowFirstPage()
@@ -546,7 +546,7 @@ namespace BraneRa
 		{
 			if (e != null)
 			{
-				SetZoom(e.bns());
+				SetZoom(e.Zoom);
 			}
 		}
 
@@ -572,7 +572,7 @@ namespace BraneRa
 		{
 			if (e != null)
 			{
-				pageNavigationBar.bnm(e.ZoomValue);
+				pageNavigationBar.SetZoom(e.ZoomValue);
 			}
 		}
 
@@ -1126,18 +1126,18 @@ namespace BraneRa
 			// 
 			// pageNavigationBar
 			// 
-			this.pageNavigationBar.bmz(0);
-			this.pageNavigationBar.bnb(0);
+			this.pageNavigationBar.SetPageIndex(0);
+			this.pageNavigationBar.SetPageCount(0);
 			resources.ApplyResources(this.pageNavigationBar, StringTable.aks(1108745938));
 			this.pageNavigationBar.Name = StringTable.aks(1108745938);
-			this.pageNavigationBar.bmx(0);
-			this.pageNavigationBar.bly(new PageNavigationBar.FirstPageHandler(this.pageNavigationBar_FirstPage));
-			this.pageNavigationBar.bmb(new PageNavigationBar.PreviousPageHandler(this.pageNavigationBar_PreviousPage));
-			this.pageNavigationBar.bme(new PageNavigationBar.NextPageHandler(this.pageNavigationBar_NextPage));
-			this.pageNavigationBar.bmh(new PageNavigationBar.LastPageHandler(this.pageNavigationBar_LastPage));
-			this.pageNavigationBar.bmn(new PageNavigationBar.ZoomSelectHandler(this.pageNavigationBar_ZoomSelect));
-			this.pageNavigationBar.bmq(new PageNavigationBar.ZoomPlusHandler(this.pageNavigationBar_ZoomPlus));
-			this.pageNavigationBar.bmt(new PageNavigationBar.ZoomMinusHandler(this.pageNavigationBar_ZoomMinus));
+			this.pageNavigationBar.SetZoom(0);
+			this.pageNavigationBar.FirstPage += new PageNavigationBar.FirstPageHandler(this.pageNavigationBar_FirstPage);
+			this.pageNavigationBar.PreviousPage += new PageNavigationBar.PreviousPageHandler(this.pageNavigationBar_PreviousPage);
+			this.pageNavigationBar.NextPage += new PageNavigationBar.NextPageHandler(this.pageNavigationBar_NextPage);
+			this.pageNavigationBar.LastPage += new PageNavigationBar.LastPageHandler(this.pageNavigationBar_LastPage);
+			this.pageNavigationBar.ZoomSelect += new PageNavigationBar.ZoomSelectHandler(this.pageNavigationBar_ZoomSelect);
+			this.pageNavigationBar.ZoomPlus += new PageNavigationBar.ZoomPlusHandler(this.pageNavigationBar_ZoomPlus);
+			this.pageNavigationBar.ZoomMinus += new PageNavigationBar.ZoomMinusHandler(this.pageNavigationBar_ZoomMinus);
 			// 
 			// navigationContainerItem
 			// 

@@ -31,19 +31,19 @@ namespace BraneRa
 				this.zoom = zoom;
 			}
 
-			public int bns()
+			public int Zoom
 			{
-				return zoom;
+				get { return zoom; }
 			}
 		}
 
-		private event FirstPageHandler FirstPage;
-		private event PreviousPageHandler PreviousPage;
-		private event NextPageHandler NextPage;
-		private event LastPageHandler LastPage;
-		private event ZoomSelectHandler ZoomSelect;
-		private event ZoomPlusHandler ZoomPlus;
-		private event ZoomMinusHandler ZoomMinus;
+		public event FirstPageHandler FirstPage;
+		public event PreviousPageHandler PreviousPage;
+		public event NextPageHandler NextPage;
+		public event LastPageHandler LastPage;
+		public event ZoomSelectHandler ZoomSelect;
+		public event ZoomPlusHandler ZoomPlus;
+		public event ZoomMinusHandler ZoomMinus;
 
 		private readonly Label pageLabel = new Label { Width = 64, Height = 23, TextAlign = ContentAlignment.MiddleCenter, Name = "pageLabel" };
 		private readonly ComboBox zoomBox = new ComboBox { Width = 64, Name = "zoomBox" };
@@ -90,18 +90,10 @@ namespace BraneRa
 			pageLabel.Text = (pageCount > 0 ? pageIndex + 1 : 0) + " / " + pageCount;
 		}
 
-		public void bly(FirstPageHandler handler) { FirstPage += handler; }
-		public void bmb(PreviousPageHandler handler) { PreviousPage += handler; }
-		public void bme(NextPageHandler handler) { NextPage += handler; }
-		public void bmh(LastPageHandler handler) { LastPage += handler; }
-		public void bmn(ZoomSelectHandler handler) { ZoomSelect += handler; }
-		public void bmq(ZoomPlusHandler handler) { ZoomPlus += handler; }
-		public void bmt(ZoomMinusHandler handler) { ZoomMinus += handler; }
-
 		/// <summary>
 		/// Shows the page (zero-based) and the page count.
 		/// </summary>
-		public void bnl(int index, int count)
+		public void SetPage(int index, int count)
 		{
 			pageIndex = index;
 			pageCount = count;
@@ -111,7 +103,7 @@ namespace BraneRa
 		/// <summary>
 		/// Shows the zoom in percent.
 		/// </summary>
-		public void bnm(int zoom)
+		public void SetZoom(int zoom)
 		{
 			zoomBox.Text = zoom.ToString(CultureInfo.InvariantCulture) + "%";
 		}
@@ -119,25 +111,17 @@ namespace BraneRa
 		/// <summary>
 		/// Sets the starting page index.
 		/// </summary>
-		public void bmz(int index)
+		public void SetPageIndex(int index)
 		{
-			bnl(index, pageCount);
+			SetPage(index, pageCount);
 		}
 
 		/// <summary>
 		/// Sets the starting page count.
 		/// </summary>
-		public void bnb(int count)
+		public void SetPageCount(int count)
 		{
-			bnl(pageIndex, count);
-		}
-
-		/// <summary>
-		/// Sets the starting zoom.
-		/// </summary>
-		public void bmx(int zoom)
-		{
-			bnm(zoom);
+			SetPage(pageIndex, count);
 		}
 	}
 }
