@@ -883,8 +883,7 @@ namespace MyImgControls
       // The focused index is captured before encoding and reported as CurrPage in EndSaving.
       int currIndex = imgControl.imageViewer1.FocusedIndex;
       MMS_StartSavingEventHandler(this);
-      MultipageEncoderBase enc = new PdfEncoder();
-      PdfEncoder pdfenc = (PdfEncoder)enc;
+      PdfEncoder pdfenc = new PdfEncoder();
 
       pdfenc.ImageSaving += OnPdfEncoderImageSavingEvent;
       pdfenc.ImageSavingFinished += OnPdfEncoderImageSavingFinishedEvent;
@@ -910,14 +909,13 @@ namespace MyImgControls
 
         DevExpress.XtraSplashScreen.SplashScreenManager.ShowDefaultWaitForm(STR_Saving, STR_Please);
 
-        System.IO.FileStream fstream;
         System.IO.MemoryStream mStream = new System.IO.MemoryStream();
 
         // PDF and TIFF are encoded into memory first, so the target file is created only after
         // encoding succeeds. An encoding failure leaves any existing file untouched.
-        enc.SaveImages(imgControl.imageViewer1.Images, mStream);
+        pdfenc.SaveImages(imgControl.imageViewer1.Images, mStream);
 
-        using (fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create))
+        using (System.IO.FileStream fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create))
         {
           mStream.WriteTo(fstream);
         }
@@ -991,16 +989,15 @@ namespace MyImgControls
         return 1003;
       int currIndex = imgControl.imageViewer1.FocusedIndex;
       MMS_StartSavingEventHandler(this);
-      MultipageEncoderBase enc = new TiffEncoder();
-      TiffEncoder tifenc = (TiffEncoder)enc;
-      tifenc.ImageSaving += OnTifffEncoderImageSavingEvent;
+      TiffEncoder tifenc = new TiffEncoder();
+      tifenc.ImageSaving += OnTiffEncoderImageSavingEvent;
       tifenc.ImageSavingFinished += OnTiffEncoderImageSavingFinishedEvent;
       tifenc.ImageSaving += multipageEncoder_ImageSaving;
       tifenc.ImageSaved += OnTiffEncoderImageSavedEvent;
       // With SaveAndSwitchSource the viewer's images are switched to the stream they were saved
       // into, which here is the MemoryStream. That stream is not closed in this method. The PDF
       // path does not set this, so its images keep their previous source.
-      enc.SaveAndSwitchSource = true;
+      tifenc.SaveAndSwitchSource = true;
       try
       {
         if (DevExpress.XtraSplashScreen.SplashScreenManager.FormInPendingState)
@@ -1010,12 +1007,11 @@ namespace MyImgControls
 
         DevExpress.XtraSplashScreen.SplashScreenManager.ShowDefaultWaitForm(STR_Saving, STR_Please);
 
-        System.IO.FileStream fstream;
         System.IO.MemoryStream mStream = new System.IO.MemoryStream();
 
-        enc.SaveImages(imgControl.imageViewer1.Images, mStream);
+        tifenc.SaveImages(imgControl.imageViewer1.Images, mStream);
 
-        using (fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create))
+        using (System.IO.FileStream fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create))
         {
           mStream.WriteTo(fstream);
         }
@@ -1043,7 +1039,7 @@ namespace MyImgControls
       }
     }
 
-    private void OnTifffEncoderImageSavingEvent(object sender, ImageSavingEventArgs e)
+    private void OnTiffEncoderImageSavingEvent(object sender, ImageSavingEventArgs e)
     {
       TiffEncoder tifenc = (TiffEncoder)sender;
       if (tifenc != null)
@@ -1096,7 +1092,6 @@ namespace MyImgControls
       int currIndex = imgControl.imageViewer1.FocusedIndex;
       MMS_StartSavingEventHandler(this);
       EncoderBase enc = new JpegEncoder();
-      JpegEncoder jpgenc = (JpegEncoder)enc;
       enc.SaveAndSwitchSource = true;
       // As for PDF and TIFF, the JPEG and PNG paths open the target only after encoding succeeds,
       // so a failed encode leaves an existing file untouched, and a bad or locked path returns 1004.
@@ -1159,11 +1154,10 @@ namespace MyImgControls
         return 1003;
       int currIndex = imgControl.imageViewer1.FocusedIndex;
       MMS_StartSavingEventHandler(this);
-      EncoderBase enc = new PngEncoder();
-      PngEncoder pngenc = (PngEncoder)enc;
+      PngEncoder pngenc = new PngEncoder();
       // PNG compression is lossless; the level only trades encoding time against file size.
       pngenc.Settings.CompressionLevel = 6;
-      enc.SaveAndSwitchSource = true;
+      pngenc.SaveAndSwitchSource = true;
       System.IO.FileStream fstream = null;
       try
       {
@@ -1176,7 +1170,7 @@ namespace MyImgControls
 
         System.IO.MemoryStream mStream = new System.IO.MemoryStream();
 
-        enc.SaveImage(imgControl.imageViewer1.Image, mStream);
+        pngenc.SaveImage(imgControl.imageViewer1.Image, mStream);
 
         fstream = new System.IO.FileStream(filename, System.IO.FileMode.Create);
         mStream.WriteTo(fstream);
