@@ -225,10 +225,9 @@ namespace BraneRa
 
 		private void saveComponent_ImageSavingProgress(object sender, MyImgControls.SaveComponent.ImageSavingProgressArgs e)
 		{
-			int progress = e.Progress;
 			// While saving, the title shows the current percentage between two fixed strings, and
 			// the circular indicator takes the same value.
-			Text = StringTable.aks(1108739489) + progress.ToString() + StringTable.aks(1108739517);
+			Text = StringTable.aks(1108739489) + e.Progress.ToString() + StringTable.aks(1108739517);
 			savingProgress.Value = e.Progress;
 		}
 
@@ -367,8 +366,7 @@ namespace BraneRa
 		{
 			if (StyleManager.IsMetro(StyleManager.Style))
 			{
-				Color color = e.Color;
-				StyleManager.MetroColorGeneratorParameters = new MetroColorGeneratorParameters(Color.White, color);
+				StyleManager.MetroColorGeneratorParameters = new MetroColorGeneratorParameters(Color.White, e.Color);
 				return;
 			}
 			StyleManager.ColorTint = e.Color;
@@ -386,10 +384,7 @@ namespace BraneRa
 		/// </summary>
 		private void ribbonControl_Resize(object sender, EventArgs e)
 		{
-			Point location = new Point();
-			location.X = Size.Width / 2 - groupPanelAbout.Size.Width / 2 - 50;
-			location.Y = 20;
-			groupPanelAbout.Location = location;
+			groupPanelAbout.Location = new Point(Size.Width / 2 - groupPanelAbout.Size.Width / 2 - 50, 20);
 		}
 
 		private void ShowHomeTab()
