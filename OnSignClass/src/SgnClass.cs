@@ -8,10 +8,10 @@ namespace OnSignClass
     [ComVisibleAttribute(true)]
     public class SgnClass
     {
-        public string ParseSkTalk2(string xmlFile, string OutDir, string xsltFile, string dataXPath, string xslXPath, int howToTransform, int convertToAnsi)
+        public string ParseSkTalk2(string xmlFile, string outDir, string xsltFile, string dataXPath, string xslXPath, int howToTransform, int convertToAnsi)
         {
             OnSignClass.SkTalk2Msg.SkTalk2 sk = new OnSignClass.SkTalk2Msg.SkTalk2();
-            return sk.ParseOrSrXml(xmlFile, OutDir, xsltFile, dataXPath, xslXPath, howToTransform, convertToAnsi);
+            return sk.ParseOrSrXml(xmlFile, outDir, xsltFile, dataXPath, xslXPath, howToTransform, convertToAnsi);
         }
 
         public string OsetriANSI(string xmlFileName)
@@ -80,49 +80,49 @@ namespace OnSignClass
             return TranfClass.FromBase64(base64); 
         }
 
-        public string GetObject(string str1, string str2, string pass)
+        public string GetObject(string saveDir, string xZepFile, string pass)
         {
-            return XmlReaderClass.SaveSignObjectToFile(str1, str2, pass);
+            return XmlReaderClass.SaveSignObjectToFile(saveDir, xZepFile, pass);
         }
 
-        public string GetCertObject(string str1, string str2, string pass)
+        public string GetCertObject(string saveDir, string xZepFile, string pass)
         {
-            return XmlReaderClass.GetCertData(str1, str2, pass);
+            return XmlReaderClass.GetCertData(saveDir, xZepFile, pass);
         }
-        public int ViewCert(string str2, int hnd, string pass)
+        public int ViewCert(string xZepFile, int hnd, string pass)
         {
-            return XmlReaderClass.ViewCertificate(str2, hnd, pass);
+            return XmlReaderClass.ViewCertificate(xZepFile, hnd, pass);
         }
         
 
 
-        public string Encrypt(string str1, string str2)
+        public string Encrypt(string inString, string pass)
         {
-            return XmlReaderClass.EncryptStringI(str1, str2);
+            return XmlReaderClass.EncryptStringI(inString, pass);
         }
 
-        public string ExtractInfoFromDelivery(string str1)
+        public string ExtractInfoFromDelivery(string deliveryFile)
         {
-            return DeliClass.GetInfoFromDelivery(str1);
+            return DeliClass.GetInfoFromDelivery(deliveryFile);
         }
 
-        public string GetUtf8(string str1, string str2, string str3)
+        public string GetUtf8(string skTalkFile, string xsltFile, string htmlFile)
         {
             
-            return TranfClass.TransformFormFromSkTalk(str1, str2, str3);
+            return TranfClass.TransformFormFromSkTalk(skTalkFile, xsltFile, htmlFile);
         }
 
         
 
-        public string GetUtf8F(string str1, string str2, string str3)
+        public string GetUtf8F(string xmlFile, string xsltFile, string htmlFile)
         {
             // Both files are read with the default detection of WriteAllText's counterpart, which
             // assumes UTF-8 unless a byte order mark says otherwise.
-            string xmlData = System.IO.File.ReadAllText(str1);
-            string xslData = System.IO.File.ReadAllText(str2);
+            string xmlData = System.IO.File.ReadAllText(xmlFile);
+            string xslData = System.IO.File.ReadAllText(xsltFile);
 
 
-            return TranfClass.TransformMsg(xmlData, xslData, str3);
+            return TranfClass.TransformMsg(xmlData, xslData, htmlFile);
         }
         
 
